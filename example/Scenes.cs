@@ -95,6 +95,8 @@ public static partial class Program
 		game.levels = Enumerable.Range (0, 10).Select (i => Obj ("Level" + i)).ToArray ();
 
 		GameObject fireTruck = Vehicle ("FireTruck", "Fire_truck"), ambulance = Vehicle ("Ambulance", "Ambulance"), truck = Vehicle ("Truck", "Truck");
+		fireTruck.AddComponent<VehicleController> ();
+		ambulance.AddComponent<VehicleController> ();
 		game.fire_truck = fireTruck.GetComponent<Rigidbody> ();
 		game.truck = truck;
 

@@ -216,7 +216,7 @@ public class CarController : MonoBehaviour
 			
 			
 			
-			for (int i = 0; i < wheels.transform.childCount; i++) {
+			for (int i = 2; i < wheels.transform.childCount; i++) {
 				wheels.transform.GetChild (i).GetComponent<WheelCollider> ().motorTorque = power;	
 			}
 
