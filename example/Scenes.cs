@@ -183,7 +183,7 @@ public static partial class Program
 		GameObject roaming = Obj ("RoamingAnimal");
 		AnimalMovement movement = roaming.AddComponent<AnimalMovement> ();
 		movement.agent = roaming.AddComponent<NavMeshAgent> ();
-		movement.path = new[] { At (Obj ("Path0"), 10, 0), At (Obj ("Path1"), 20, 10), At (Obj ("Path2"), 10, 20), At (Obj ("Path3"), 0, 10) };
+		movement.path = new[] { At (Obj ("Path0"), 10, 0), At (Obj ("Path1"), 10, 10), At (Obj ("Path2"), 0, 10), At (Obj ("Path3"), 0, 0) };
 
 		GameObject water = Obj ("Water");
 		water.AddComponent<Renderer> ();

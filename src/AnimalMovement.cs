@@ -18,8 +18,9 @@ public class AnimalMovement : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		// Vector2 drops z, so only x and y count.
-		float dist = Vector2.Distance(transform.position, path[currrent_position].transform.position);
+		// Distance on the ground: x and z count, height does not.
+		Vector3 offset = transform.position - path[currrent_position].transform.position;
+		float dist = new Vector2(offset.x, offset.z).magnitude;
 
 		if( dist < 1f ){
 

@@ -76,7 +76,7 @@ public class DoorHandling : MonoBehaviour {
 		} else if (this.tag == "Load_animal" && other.tag == "Truck" && LevelSelection.current_level == 8) {
 
 			// Level 8 plays a loading sequence instead: freeze the truck, disable driving and
-			// switch to control set 3 and camera view 4.
+			// switch to control set 3 and camera view 3, the first animal.
 			Destroy (this.gameObject);
 			
 			DoorHandling.truck = other.gameObject;

@@ -345,6 +345,10 @@ public class GameManager : MonoBehaviour {
 		Time.timeScale = 1;
 		gameplay_dialogues.gameObject.transform.GetChild (index).gameObject.SetActive (false);
 		gameplay_controls.SetActive (true);
+
+		// Back in play the sources sound again, unless the sound setting mutes them.
+		for (int i = 0; i < audio_source.Length; i++)
+		{	audio_source[i].mute = PlayerPrefs.GetInt ("Sound") == 1;	}
 	}
 
 	private void SoundHandling (int value) {

@@ -32,14 +32,14 @@ void  OnParticleCollision (GameObject other)
 				if (particle[i].startSize <= 0)	
 				{
 					index = i;
-					StartCoroutine(wait());
+					StartCoroutine(wait(i));
 					break;
 				}
 			}
 		}
 	}
 
-	IEnumerator  wait ()
+	IEnumerator  wait (int index)
 	{
 		yield return new WaitForSeconds(1);
 		if (particle[index] != null)

@@ -89,6 +89,8 @@ public class GameTests
 		Assert.True (Active ("FireCamera5") && !Active ("MainCamera"));
 		Run ("wait 2.2");
 		Assert.True (Active ("MainCamera") && !Active ("FireCamera5") && Active ("DriveControls") && Active ("WaterButton"));
+		// The roaming animal has reached its first point and walks on to the second, straight ahead in z.
+		Assert.Equal (1, Find ("RoamingAnimal").GetComponent<AnimalMovement> ().currrent_position);
 		Run ("wait 2");
 		Assert.Equal (new[] { false, false, false, true, true }, Enumerable.Range (0, 5).Select (i => Active ("FireArrow" + i)));
 	}
@@ -106,6 +108,7 @@ public class GameTests
 		Assert.True (Active ("PausePanel") && !Active ("Controls"));
 		Run ("send LevelManager PauseHandling Resume");
 		Assert.Equal (1, Time.timeScale);
+		Assert.False (Find ("MainCamera").GetComponent<AudioSource> ().mute);
 		Assert.True (!Active ("PausePanel") && Active ("Controls"));
 		Run ("send LevelManager PauseHandling Pause", "send LevelManager PauseHandling Tilt");
 		Assert.Equal (1, GameManager.input_choice);
