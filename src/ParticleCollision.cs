@@ -6,7 +6,6 @@ public class ParticleCollision : MonoBehaviour
 {
 	public ParticleSystem[] particle;
 	private int[] count = new int[2];
-	private int index;
 	public static int fire_off;
 	private GameManager task;
 
@@ -31,7 +30,6 @@ void  OnParticleCollision (GameObject other)
 
 				if (particle[i].startSize <= 0)	
 				{
-					index = i;
 					StartCoroutine(wait(i));
 					break;
 				}
