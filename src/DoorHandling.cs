@@ -27,13 +27,13 @@ public class DoorHandling : MonoBehaviour {
 		// so only the other gate has to be driven through.
 		if (LevelSelection.current_level == 4) {
 		
-			(doors.gameObject.transform.GetChild (2) as Transform).transform.rotation = Quaternion.Euler (new Vector3 (0, 270, 0));
-			(doors.gameObject.transform.GetChild (3) as Transform).transform.rotation = Quaternion.Euler (new Vector3 (0, 90, 0));
+			doors.gameObject.transform.GetChild (2).rotation = Quaternion.Euler (new Vector3 (0, 270, 0));
+			doors.gameObject.transform.GetChild (3).rotation = Quaternion.Euler (new Vector3 (0, 90, 0));
 		
 		} else if (LevelSelection.current_level == 9) {
 		
-			(doors.gameObject.transform.GetChild (0) as Transform).transform.localRotation = Quaternion.Euler (new Vector3 (0, -180, 0));
-			(doors.gameObject.transform.GetChild (1) as Transform).transform.localRotation = Quaternion.Euler (new Vector3 (0, 0, 0));
+			doors.gameObject.transform.GetChild (0).localRotation = Quaternion.Euler (new Vector3 (0, -180, 0));
+			doors.gameObject.transform.GetChild (1).localRotation = Quaternion.Euler (new Vector3 (0, 0, 0));
 		}
 	}
 
@@ -49,8 +49,8 @@ public class DoorHandling : MonoBehaviour {
 			
 					Debug.Log ("2 ");
 
-					(doors.gameObject.transform.GetChild (0) as Transform).transform.localRotation = Quaternion.Euler (new Vector3 (0, -180, 0));
-				    (doors.gameObject.transform.GetChild (1) as Transform).transform.localRotation = Quaternion.Euler (new Vector3 (0, 0, 0));
+					doors.gameObject.transform.GetChild (0).localRotation = Quaternion.Euler (new Vector3 (0, -180, 0));
+				    doors.gameObject.transform.GetChild (1).localRotation = Quaternion.Euler (new Vector3 (0, 0, 0));
 					// The trigger destroys itself after opening, so each gate fires once per scene
 					// load.
 					Destroy (this.gameObject);
@@ -62,8 +62,8 @@ public class DoorHandling : MonoBehaviour {
 			
 					Debug.Log ("3");
 
-					(doors.gameObject.transform.GetChild (2) as Transform).transform.rotation = Quaternion.Euler (new Vector3 (0, 270, 0));
-					(doors.gameObject.transform.GetChild (3) as Transform).transform.rotation = Quaternion.Euler (new Vector3 (0, 90, 0));
+					doors.gameObject.transform.GetChild (2).rotation = Quaternion.Euler (new Vector3 (0, 270, 0));
+					doors.gameObject.transform.GetChild (3).rotation = Quaternion.Euler (new Vector3 (0, 90, 0));
 					Destroy (this.gameObject);
 
 					if(other.tag == "Fire_truck"){ manager.DestroyTargets (); }
@@ -87,8 +87,8 @@ public class DoorHandling : MonoBehaviour {
 			rb.constraints = RigidbodyConstraints.FreezeAll;
 			truck.transform.GetComponent <CarController> ().enabled = false;
 
-			(truck.transform.GetChild (0)as Transform).transform.localRotation = Quaternion.Euler (new Vector3 (0, 0, 120));
-			(truck.transform.GetChild (0)as Transform).transform.localScale  = new Vector3 (0.0099f, 0.017f, 0.0099f);
+			truck.transform.GetChild (0).localRotation = Quaternion.Euler (new Vector3 (0, 0, 120));
+			truck.transform.GetChild (0).localScale  = new Vector3 (0.0099f, 0.017f, 0.0099f);
 
 			manager.VehicleControlsHandling (3);
 			camera_view.CameraViewChange (3);
@@ -108,18 +108,18 @@ public class DoorHandling : MonoBehaviour {
 			other.transform.localPosition = new Vector3 (-0.1f, 2.15f, 1.69f);
 
 			// Character Handling ..
-			(truck.transform.GetChild (0)as Transform).transform.localRotation = Quaternion.Euler (new Vector3 (0, 0, 0));
-			(truck.transform.GetChild (0)as Transform).transform.localScale  = new Vector3 (0.0099f, 0.0099f, 0.0099f);
+			truck.transform.GetChild (0).localRotation = Quaternion.Euler (new Vector3 (0, 0, 0));
+			truck.transform.GetChild (0).localScale  = new Vector3 (0.0099f, 0.0099f, 0.0099f);
 
-			(truck.transform.GetChild (1)as Transform).transform.localRotation = Quaternion.Euler (new Vector3 (0, 0, 130));
-			(truck.transform.GetChild (1)as Transform).transform.localScale  = new Vector3 (0.0099f, 0.017f, 0.0099f);
+			truck.transform.GetChild (1).localRotation = Quaternion.Euler (new Vector3 (0, 0, 130));
+			truck.transform.GetChild (1).localScale  = new Vector3 (0.0099f, 0.017f, 0.0099f);
 
 			camera_view.CameraViewChange (4);
 		
 		} else if (this.name == "Cage_part2" && other.tag == "Animal") {
 
-			(truck.transform.GetChild (1)as Transform).transform.localRotation = Quaternion.Euler (new Vector3 (0, 0, 0));
-			(truck.transform.GetChild (1)as Transform).transform.localScale  = new Vector3 (0.0099f, 0.0099f, 0.0099f);
+			truck.transform.GetChild (1).localRotation = Quaternion.Euler (new Vector3 (0, 0, 0));
+			truck.transform.GetChild (1).localScale  = new Vector3 (0.0099f, 0.0099f, 0.0099f);
 
 			camera_view.CameraViewChange(2);
 			// The second cage part ends the level 8 sequence and shows the completion panel.
