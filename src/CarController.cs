@@ -71,7 +71,7 @@ public class CarController : MonoBehaviour
 		// Default 20 gives 270 / 20 = 13.5; a stored 0 gives infinity, not an exception.
 		divider = 270f / (PlayerPrefs.GetInt ("steer", 20));
 		
-		isFourWheelDrive = PlayerPrefs.GetInt ("fourwheeldrive") == 1 ?	true : false;
+		isFourWheelDrive = PlayerPrefs.GetInt ("fourwheeldrive") == 1;
 
 
 

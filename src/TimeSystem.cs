@@ -24,12 +24,10 @@ public class TimeSystem : MonoBehaviour
 		{
 			time -= Time.deltaTime;
 			// Example: 125.7 seconds left gives 2 minutes and 5 seconds, shown as 02:05.
-			float part_1 = time / 60f;
-			int minutes = (int) part_1;
-			float part_2 = time % 60f;
-			int seconds = (int) part_2;
+			int minutes = (int) (time / 60f);
+			int seconds = (int) (time % 60f);
 			timeFormat = string.Format ("{0:00}:{1:00}", minutes, seconds);
-			timer.text = string.Empty + timeFormat;
+			timer.text = timeFormat;
 			if (time <= 0)
 			{
 				// Clearing check stops the countdown, so panel 1 opens only once.
