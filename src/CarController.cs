@@ -35,7 +35,7 @@ public class CarController : MonoBehaviour
 
 
 
-	AudioSource a_s;
+	AudioSource audio_source;
 
 	bool isAudio;
 
@@ -46,8 +46,8 @@ public class CarController : MonoBehaviour
 	{
 		if ( GetComponent<AudioSource> () ){
 
-			a_s = GetComponent<AudioSource>();
-			a_s.enabled = true;
+			audio_source = GetComponent<AudioSource>();
+			audio_source.enabled = true;
 			isAudio = true;
 
 		}

@@ -7,11 +7,11 @@ public class ParticleCollision : MonoBehaviour
 	public ParticleSystem[] particle;
 	private int[] count = new int[2];
 	public static int fire_off;
-	private GameManager task;
+	private GameManager manager;
 
 	// Use this for initialization
 	void Start () {
-		task = GameObject.Find ("LevelManager").GetComponent<GameManager>();
+		manager = GameObject.Find ("LevelManager").GetComponent<GameManager>();
 		Debug.Log("Particle Colllision");
 		fire_off = 0;
 	}
@@ -54,11 +54,11 @@ void  Check ()
 		// Level 0 is won after two fires are out, level 5 after three.
 		if (fire_off == 2 && LevelSelection.current_level == 0)
 		{
-			task.ActivePanel(3);
+			manager.ActivePanel(3);
 		} 
 		else if (fire_off == 3 && LevelSelection.current_level == 5)
 		{
-			task.ActivePanel(3);
+			manager.ActivePanel(3);
 		}
 	}
 

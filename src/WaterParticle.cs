@@ -12,7 +12,7 @@ public class WaterParticle : MonoBehaviour
 	public float minSwipeLength = 200f;
 
 	private bool is_left_rotate;
-	private bool is_right_roate;
+	private bool is_right_rotate;
 	// Use this for initialization
 	void Start ()
 	{
@@ -31,7 +31,7 @@ public class WaterParticle : MonoBehaviour
 			particle.transform.localRotation = Quaternion.Euler(new Vector3 (rotation, 270, 180));
 		}
 		
-		if (is_right_roate && rotation < 100)
+		if (is_right_rotate && rotation < 100)
 			{
 				rotation += 2;
 				particle.transform.localRotation = Quaternion.Euler(new Vector3 (rotation, 270, 180));
@@ -109,13 +109,13 @@ public class WaterParticle : MonoBehaviour
 
 	public void RightRotateOn()
 	{
-		is_right_roate = true;
+		is_right_rotate = true;
 		
 	}
 
 	public void RightRotateOff()
 	{
-		is_right_roate = false;
+		is_right_rotate = false;
 		
 	}
 
