@@ -53,7 +53,7 @@ public class WaterParticle : MonoBehaviour
 			if (t.phase == TouchPhase.Moved)
 			{
 				secondPressPos = new Vector2 (t.position.x, t.position.y); 
-				currentSwipe = new Vector3 (secondPressPos.x - firstPressPos.x,secondPressPos.y - firstPressPos.y);
+				currentSwipe = new Vector2 (secondPressPos.x - firstPressPos.x,secondPressPos.y - firstPressPos.y);
 
 				// Swipes shorter than minSwipeLength pixels are ignored.
 				if (currentSwipe.magnitude < minSwipeLength)
