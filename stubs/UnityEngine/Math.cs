@@ -20,7 +20,7 @@ namespace UnityEngine
 	{
 		public float x, y, z;
 
-		public Vector3 (float x, float y, float z = 0) { this.x = x; this.y = y; this.z = z; }
+		public Vector3 (float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 
 		public static Vector3 zero => new Vector3 (0, 0, 0);
 		public static Vector3 up => new Vector3 (0, 1, 0);
