@@ -347,8 +347,9 @@ public class GameManager : MonoBehaviour {
 		gameplay_controls.SetActive (true);
 
 		// Back in play the sources sound again, unless the sound setting mutes them.
+		bool muted = PlayerPrefs.GetInt ("Sound") == 1;
 		for (int i = 0; i < audio_source.Length; i++)
-		{	audio_source[i].mute = PlayerPrefs.GetInt ("Sound") == 1;	}
+		{	audio_source[i].mute = muted;	}
 	}
 
 	private void SoundHandling (int value) {
